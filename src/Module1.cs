@@ -8,8 +8,8 @@ using System.Runtime.InteropServices;
 public class TccpLib : IDisposable
 {
     /// <summary>
-    /// These fields are read only inside the setters. The object must stay reachable while a call
-    /// that read them is still running, which is why every member ends with GC.KeepAlive(this).
+    /// These fields are read only inside the setters and Release. The object must stay reachable while
+    /// a call that read them is still running, which is why every member ends with GC.KeepAlive(this).
     /// </summary>
     unsafe private ITccpManager* tccpInstance;
     unsafe private ITccpListener* tccpListener;
@@ -49,8 +49,23 @@ public class TccpLib : IDisposable
     OnVideoConfigChangeCallback onVideoConfigChangeCallback;
     OnFileTransferCancelCallback onFileTransferCancelCallback;
 
-    public void Release()
+    /// <summary>
+    /// Hands a zeroed listener proxy to the SDK; the setters fill in its callbacks.
+    /// </summary>
+    unsafe public TccpLib()
     {
+        tccpListener = (ITccpListener*)NativeMemory.AllocZeroed((nuint)sizeof(TccpListenerProxy));
+        tccpInstance = Module1.CreateTccpManager(tccpListener);
+        GC.KeepAlive(this);
+    }
+
+    unsafe public void Release()
+    {
+        Module1.ReleaseTccpManager(tccpInstance);
+        NativeMemory.Free(tccpListener);
+        tccpInstance = null;
+        tccpListener = null;
+        GC.KeepAlive(this);
     }
     /// <summary>
     /// The nint handle is cast to void* unchanged and is not checked for zero here, so whatever the
@@ -294,6 +309,7 @@ public class TccpLib : IDisposable
     }
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
+        this.Release();
     }
 
     /// <summary>
@@ -440,6 +456,45 @@ internal unsafe struct ITccpManager
     private long alignmentMember;
 }
 
+/// <summary>
+/// The listener handed to the SDK: its ITccpListener part, then one native function pointer per
+/// callback, in the order of TccpLib's delegate fields. A zero pointer means no callback.
+/// </summary>
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
+internal unsafe struct TccpListenerProxy
+{
+    public ITccpListener listener;
+    public IntPtr onVideoPreviewCallback;
+    public IntPtr onAudioPlayCallback;
+    public IntPtr onRotateScreenCallback;
+    public IntPtr onToggleDisplayStatusCallback;
+    public IntPtr onMsgNotifyCallback;
+    public IntPtr onTearDownCallback;
+    public IntPtr onTccpConnectSuccessCallback;
+    public IntPtr onTccpConnectFailCallback;
+    public IntPtr onDragEventCallback;
+    public IntPtr onInitFileTransferCallback;
+    public IntPtr onStopPlayCallback;
+    public IntPtr onRunningContentChangedCallback;
+    public IntPtr onSendSingleSuccessCallback;
+    public IntPtr onReceiveSingleSuccessCallback;
+    public IntPtr onSendFileFinishCallback;
+    public IntPtr onReceiveFileFinishCallback;
+    public IntPtr onReceiveFileCallback;
+    public IntPtr onSendFailCallback;
+    public IntPtr onReceiveFailCallback;
+    public IntPtr onSendFileProgressCallback;
+    public IntPtr onAdClipboardContentEventCallback;
+    public IntPtr onNavModeChangeCallback;
+    public IntPtr onGetStorageSizeCallback;
+    public IntPtr onGetCastWindowCountCallback;
+    public IntPtr onOpenApResultCallback;
+    public IntPtr onCloseApRequestCallback;
+    public IntPtr onQueryApInfoResponseCallback;
+    public IntPtr onVideoConfigChangeCallback;
+    public IntPtr onFileTransferCancelCallback;
+}
+
 // Managed Callback Types
 
 public delegate void OnAdClipboardContentEventCallback(
@@ -580,5 +635,209 @@ public delegate void OnTccpConnectFailCallback(
 
 public delegate void OnTccpConnectSuccessCallback(
 	);
+
+public delegate void OnTearDownCallback(
+	);
+
+public delegate void OnToggleDisplayStatusCallback(
+    int status
+);
+
+public delegate void OnVideoConfigChangeCallback(
+    int port,
+    int width,
+    int height
+);
+
+public delegate void OnVideoPreviewCallback(
+    int port
+);
+
+// Native Functions
+
+/// <summary>
+/// The native SDK's functions, and mb … nd, which store a callback's native function pointer in
+/// its field of the listener proxy.
+/// </summary>
+internal static unsafe class Module1
+{
+    /// <summary>
+    /// A null delegate gives a zero pointer, so the SDK no longer delivers that event.
+    /// </summary>
+    static IntPtr FunctionPointer(Delegate cb)
+    {
+        return cb == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(cb);
+    }
+
+    [System.Runtime.InteropServices.DllImport("tccp")]
+    internal static extern ITccpManager* CreateTccpManager(ITccpListener* listener);
+    [System.Runtime.InteropServices.DllImport("tccp")]
+    internal static extern void ReleaseTccpManager(ITccpManager* manager);
+    [System.Runtime.InteropServices.DllImport("tccp")]
+    internal static extern void SendPreviewMessage(void* lpHandle, uint dwMsg, void* lpParam);
+    [System.Runtime.InteropServices.DllImport("tccp")]
+    internal static extern void ReparentPreviewContent(void* lpHandle, uint mode, uint toPort);
+    [System.Runtime.InteropServices.DllImport("tccp")]
+    internal static extern void SetPreviewFps(void* lpHandle, uint fps);
+    [System.Runtime.InteropServices.DllImport("tccp")]
+    internal static extern void SendPreviewUIBCMessage(void* lpHandle, uint dwMsg, void* lpParam);
+    [System.Runtime.InteropServices.DllImport("tccp")]
+    internal static extern void UpdateSziePreview(void* lpHandle);
+    [System.Runtime.InteropServices.DllImport("tccp")]
+    internal static extern void RefreshPreview(void* lpHandle);
+    [System.Runtime.InteropServices.DllImport("tccp")]
+    internal static extern void ClosePreview(void* lpHandle);
+    [System.Runtime.InteropServices.DllImport("tccp")]
+    internal static extern void SetMouseMode(void* lpHandle, uint mouseMode);
+    [System.Runtime.InteropServices.DllImport("tccp")]
+    internal static extern void RegisterMouseListener(void* lpHandle, IMouseListener* listener);
+    [System.Runtime.InteropServices.DllImport("tccp")]
+    internal static extern void UnRegisterMouseListener(void* lpHandle);
+
+    internal static void mb(TccpListenerProxy* proxy, OnVideoPreviewCallback cb)
+    {
+        proxy->onVideoPreviewCallback = FunctionPointer(cb);
+    }
+
+    internal static void mc(TccpListenerProxy* proxy, OnAudioPlayCallback cb)
+    {
+        proxy->onAudioPlayCallback = FunctionPointer(cb);
+    }
+
+    internal static void md(TccpListenerProxy* proxy, OnRotateScreenCallback cb)
+    {
+        proxy->onRotateScreenCallback = FunctionPointer(cb);
+    }
+
+    internal static void me(TccpListenerProxy* proxy, OnToggleDisplayStatusCallback cb)
+    {
+        proxy->onToggleDisplayStatusCallback = FunctionPointer(cb);
+    }
+
+    internal static void mf(TccpListenerProxy* proxy, OnMsgNotifyCallback cb)
+    {
+        proxy->onMsgNotifyCallback = FunctionPointer(cb);
+    }
+
+    internal static void mg(TccpListenerProxy* proxy, OnTearDownCallback cb)
+    {
+        proxy->onTearDownCallback = FunctionPointer(cb);
+    }
+
+    internal static void mh(TccpListenerProxy* proxy, OnTccpConnectSuccessCallback cb)
+    {
+        proxy->onTccpConnectSuccessCallback = FunctionPointer(cb);
+    }
+
+    internal static void mi(TccpListenerProxy* proxy, OnTccpConnectFailCallback cb)
+    {
+        proxy->onTccpConnectFailCallback = FunctionPointer(cb);
+    }
+
+    internal static void mj(TccpListenerProxy* proxy, OnDragEventCallback cb)
+    {
+        proxy->onDragEventCallback = FunctionPointer(cb);
+    }
+
+    internal static void mk(TccpListenerProxy* proxy, OnInitFileTransferCallback cb)
+    {
+        proxy->onInitFileTransferCallback = FunctionPointer(cb);
+    }
+
+    internal static void ml(TccpListenerProxy* proxy, OnStopPlayCallback cb)
+    {
+        proxy->onStopPlayCallback = FunctionPointer(cb);
+    }
+
+    internal static void mm(TccpListenerProxy* proxy, OnRunningContentChangedCallback cb)
+    {
+        proxy->onRunningContentChangedCallback = FunctionPointer(cb);
+    }
+
+    internal static void mn(TccpListenerProxy* proxy, OnSendSingleSuccessCallback cb)
+    {
+        proxy->onSendSingleSuccessCallback = FunctionPointer(cb);
+    }
+
+    internal static void mo(TccpListenerProxy* proxy, OnReceiveSingleSuccessCallback cb)
+    {
+        proxy->onReceiveSingleSuccessCallback = FunctionPointer(cb);
+    }
+
+    internal static void mp(TccpListenerProxy* proxy, OnSendFileFinishCallback cb)
+    {
+        proxy->onSendFileFinishCallback = FunctionPointer(cb);
+    }
+
+    internal static void mq(TccpListenerProxy* proxy, OnReceiveFileFinishCallback cb)
+    {
+        proxy->onReceiveFileFinishCallback = FunctionPointer(cb);
+    }
+
+    internal static void mr(TccpListenerProxy* proxy, OnReceiveFileCallback cb)
+    {
+        proxy->onReceiveFileCallback = FunctionPointer(cb);
+    }
+
+    internal static void ms(TccpListenerProxy* proxy, OnSendFailCallback cb)
+    {
+        proxy->onSendFailCallback = FunctionPointer(cb);
+    }
+
+    internal static void mt(TccpListenerProxy* proxy, OnReceiveFailCallback cb)
+    {
+        proxy->onReceiveFailCallback = FunctionPointer(cb);
+    }
+
+    internal static void mu(TccpListenerProxy* proxy, OnSendFileProgressCallback cb)
+    {
+        proxy->onSendFileProgressCallback = FunctionPointer(cb);
+    }
+
+    internal static void mv(TccpListenerProxy* proxy, OnAdClipboardContentEventCallback cb)
+    {
+        proxy->onAdClipboardContentEventCallback = FunctionPointer(cb);
+    }
+
+    internal static void mw(TccpListenerProxy* proxy, OnNavModeChangeCallback cb)
+    {
+        proxy->onNavModeChangeCallback = FunctionPointer(cb);
+    }
+
+    internal static void mx(TccpListenerProxy* proxy, OnGetStorageSizeCallback cb)
+    {
+        proxy->onGetStorageSizeCallback = FunctionPointer(cb);
+    }
+
+    internal static void my(TccpListenerProxy* proxy, OnGetCastWindowCountCallback cb)
+    {
+        proxy->onGetCastWindowCountCallback = FunctionPointer(cb);
+    }
+
+    internal static void mz(TccpListenerProxy* proxy, OnOpenApResultCallback cb)
+    {
+        proxy->onOpenApResultCallback = FunctionPointer(cb);
+    }
+
+    internal static void na(TccpListenerProxy* proxy, OnCloseApRequestCallback cb)
+    {
+        proxy->onCloseApRequestCallback = FunctionPointer(cb);
+    }
+
+    internal static void nb(TccpListenerProxy* proxy, OnQueryApInfoResponseCallback cb)
+    {
+        proxy->onQueryApInfoResponseCallback = FunctionPointer(cb);
+    }
+
+    internal static void nc(TccpListenerProxy* proxy, OnVideoConfigChangeCallback cb)
+    {
+        proxy->onVideoConfigChangeCallback = FunctionPointer(cb);
+    }
+
+    internal static void nd(TccpListenerProxy* proxy, OnFileTransferCancelCallback cb)
+    {
+        proxy->onFileTransferCancelCallback = FunctionPointer(cb);
+    }
+}
 
 #pragma warning restore 1591
