@@ -324,6 +324,14 @@ public class TccpLib : IDisposable
         // finalized partway through Dispose.
         GC.KeepAlive(this);
     }
+
+    /// <summary>
+    /// An instance that is never disposed still ends its session and frees the listener here.
+    /// </summary>
+    ~TccpLib()
+    {
+        this.Dispose(false);
+    }
 }
 
 

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using Xunit;
 
 // The stand-in SDK talks to one session at a time.
@@ -108,6 +110,20 @@ public class TccpLibTests
         var lib = new TccpLib();
         lib.SetOnTccpConnectSuccessCallback(() => events.Add("connected"));
         lib.Dispose();
+        Phone.RaiseTccpConnectSuccess();
+        Assert.Empty(events);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    void ConnectAndDrop() => new TccpLib().SetOnTccpConnectSuccessCallback(() => events.Add("connected"));
+
+    [Fact]
+    public void NoEventReachesACallbackAfterFinalization()
+    {
+        ConnectAndDrop();
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        GC.Collect();
         Phone.RaiseTccpConnectSuccess();
         Assert.Empty(events);
     }
